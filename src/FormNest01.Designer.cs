@@ -107,7 +107,7 @@ namespace MelroVan
                 {
                     NameX = FunArrEnumWert("Bemassung Text zentrieren", 0, "ArrEnum");
                     Wert = FunArrEnumWert("Bemassung Text zentrieren", 0, "ArrEnumWert");
-                    Typ = FunArrEnumWert("Bemassung Text zentrierenBemassung Text zentrieren", 0, "ArrTyp");
+                    Typ = FunArrEnumWert("Bemassung Text zentrieren", 0, "ArrTyp");
                     MakroKetteSave(0L, "Bemassung Text zentrieren", "No", "No", "Yes", "Selected", "0");
                     BefehlInsert(MakroKetteNamePub, "Bemassung Text zentrieren", NameX, Wert, Typ);
                 }
@@ -168,7 +168,7 @@ namespace MelroVan
                     BefehlInsert(MakroKetteNamePub, "Bemassung Pfeilseite", NameX, Wert, Typ);
                     NameX = FunArrEnumWert("Bemassung Text zentrieren", 0, "ArrEnum");
                     Wert = FunArrEnumWert("Bemassung Text zentrieren", 0, "ArrEnumWert");
-                    Typ = FunArrEnumWert("Bemassung Text zentrierenBemassung Text zentrieren", 0, "ArrTyp");
+                    Typ = FunArrEnumWert("Bemassung Text zentrieren", 0, "ArrTyp");
                     BefehlInsert(MakroKetteNamePub, "Bemassung Text zentrieren", NameX, Wert, Typ);
                     NameX = FunArrEnumWert("Dokument Zeichnung Struktur", 0, "ArrEnum");
                     Wert = FunArrEnumWert("Dokument Zeichnung Struktur", 0, "ArrEnumWert");
