@@ -7,6 +7,7 @@ namespace MelroVan
     {
         internal ListBox lstMakroKette;
         internal ListBox lstMelroVan;
+        internal Button btnStart;
         internal Button btnGrundmakros;
 
         public FormNest01()
@@ -18,6 +19,7 @@ namespace MelroVan
         {
             lstMakroKette = new ListBox();
             lstMelroVan = new ListBox();
+            btnStart = new Button();
             btnGrundmakros = new Button();
             SuspendLayout();
             lstMakroKette.Location = new Point(12, 12);
@@ -27,6 +29,11 @@ namespace MelroVan
             lstMelroVan.Size = new Size(560, 420);
             lstMelroVan.HorizontalScrollbar = true;
             lstMelroVan.Name = "lstMelroVan";
+            btnStart.Location = new Point(12, 444);
+            btnStart.Size = new Size(144, 28);
+            btnStart.Text = "Start";
+            btnStart.Name = "btnStart";
+            btnStart.Click += btnStart_Click;
             btnGrundmakros.Location = new Point(168, 444);
             btnGrundmakros.Size = new Size(144, 28);
             btnGrundmakros.Text = "Grundmakros erstellen";
@@ -35,6 +42,7 @@ namespace MelroVan
             ClientSize = new Size(896, 484);
             Controls.Add(lstMakroKette);
             Controls.Add(lstMelroVan);
+            Controls.Add(btnStart);
             Controls.Add(btnGrundmakros);
             Name = "FormNest01";
             Text = "MelroVan";

@@ -62,6 +62,13 @@ namespace MelroVan.Tests
             return Antworten(DialogResult.Yes, frm.btnGrundmakros.PerformClick);
         }
 
+        // Wählt die Makrokette und drückt Start; gibt die Texte der Meldungen.
+        public static List<string> Ausfuehren(FormNest01 frm, string strKette)
+        {
+            frm.lstMakroKette.SelectedItem = strKette;
+            return Antworten(DialogResult.OK, frm.btnStart.PerformClick);
+        }
+
         public static List<object[]> Abfrage(FormNest01 frm, string strSql, params object[] arrWert)
         {
             var lstZeile = new List<object[]>();
