@@ -235,8 +235,8 @@ namespace MelroVan
 							var strPDMName = arrCommandArgs[arrCommandArgs.GetUpperBound(0)];
 							var strTextItem = arrCommandArgs[arrCommandArgs.GetUpperBound(0)];
 							// Removes the last seven characters, which is the length of ".SLDPRT".
-							// For example, "Blech1.SLDPRT" becomes "Blech1".
-							strTextItem = Strings.Left(strTextItem, Strings.Len(strTextItem) - 7);
+							// For example, "Blech1.SLDPRT" becomes "Blech1"; a part never saved has no name.
+							strTextItem = Strings.Left(strTextItem, Math.Max(0, Strings.Len(strTextItem) - 7));
 							var strTextLogFile = strPar2 + @"Log -  " + strTextItem + ".txt";
 							lstMelroVan.Items.Add("Benutzerdefinierte Eigenschaften Teileart: " + valEnumliData);
 							var swFeat = (SolidWorks.Interop.sldworks.IFeature)IswModel.FirstFeature();
@@ -286,6 +286,19 @@ namespace MelroVan
 								if (Operators.CompareString(swFeat.GetTypeName2(), "SMBaseFlange", false) == 0 | Operators.CompareString(swFeat.GetTypeName2(), "EdgeFlange", false) == 0)
 								{
 									var swFeatSub = (SolidWorks.Interop.sldworks.IFeature)swFeat.GetFirstSubFeature();
+									if (Operators.CompareString(swFeat.GetTypeName2(), "SMBaseFlange", false) == 0)
+									{
+										var swBaseFlgeData = (SolidWorks.Interop.sldworks.IBaseFlangeFeatureData)swFeat.IGetDefinition();
+										var strFlangeName = swFeat.Name;
+										// The thickness comes from the base flange. If there
+										// is more than one, the last one read is used in all
+										// the checks below.
+										Blechdicke = swBaseFlgeData.Thickness;
+										intStepBend = checked(intStepBend + 1);
+										Array.Resize(ref arrStepBendName, checked(intStepBend + 1));
+										arrStepBendName[intStepBend] = strFlangeName;
+									}
+
 									while (!Information.IsNothing(swFeatSub))
 									{
 										lstMelroVan.Items.Add("swSubFeate Name : " + swFeatSub.Name + " ---  GetTypeName2: " + swFeatSub.GetTypeName2());
@@ -299,16 +312,17 @@ namespace MelroVan
 											int intRefStatus = checked((int)lngFIdx);
 											objRefPlane = swSketch.GetReferenceEntity(ref intRefStatus);
 											lngFIdx = intRefStatus;
-											var swRefPlane = (SolidWorks.Interop.sldworks.RefPlane)objRefPlane;
-											var swRefPlaneFeat = (SolidWorks.Interop.sldworks.Feature)swRefPlane;
-											var swRefPlaneFeatData = (SolidWorks.Interop.sldworks.RefPlaneFeatureData)swRefPlaneFeat.GetDefinition();
-											swRefPlaneFeatData.AccessSelections(IswModel, null);
-											arrRefPlaneName[0] = swRefPlaneFeatData[0];
-											arrRefPlaneName[1] = swRefPlaneFeatData[1];
-											arrRefPlaneName[2] = swRefPlaneFeatData[2];
-											swRefPlaneFeatData.ReleaseSelectionAccess();
+											// A sketch on a model face or with no reference entity has no plane.
+											var swRefPlane = objRefPlane as SolidWorks.Interop.sldworks.RefPlane;
 											if (!Information.IsNothing(swRefPlane))
 											{
+												var swRefPlaneFeat = (SolidWorks.Interop.sldworks.Feature)swRefPlane;
+												var swRefPlaneFeatData = (SolidWorks.Interop.sldworks.RefPlaneFeatureData)swRefPlaneFeat.GetDefinition();
+												swRefPlaneFeatData.AccessSelections(IswModel, null);
+												arrRefPlaneName[0] = swRefPlaneFeatData[0];
+												arrRefPlaneName[1] = swRefPlaneFeatData[1];
+												arrRefPlaneName[2] = swRefPlaneFeatData[2];
+												swRefPlaneFeatData.ReleaseSelectionAccess();
 												intFlange = checked(intFlange + 1);
 												SolidWorks.Interop.sldworks.MathTransform MathMatrix;
 												Array.Resize(ref arrFlangeName, checked(intFlange + 1));
@@ -356,19 +370,6 @@ namespace MelroVan
 											}
 										}
 
-										if (Operators.CompareString(swFeat.GetTypeName2(), "SMBaseFlange", false) == 0)
-										{
-											var swBaseFlgeData = (SolidWorks.Interop.sldworks.IBaseFlangeFeatureData)swFeat.IGetDefinition();
-											var strFlangeName = swFeat.Name;
-											// The thickness comes from the base flange. If there
-											// is more than one, the last one read is used in all
-											// the checks below.
-											Blechdicke = swBaseFlgeData.Thickness;
-											intStepBend = checked(intStepBend + 1);
-											Array.Resize(ref arrStepBendName, checked(intStepBend + 1));
-											arrStepBendName[intStepBend] = strFlangeName;
-										}
-
 										if (Operators.CompareString(swFeatSub.GetTypeName2(), "OneBend", false) == 0)
 										{
 											var StepBendName = swFeatSub.Name;
@@ -387,7 +388,7 @@ namespace MelroVan
 							int intCount;
 							for (intCount = 0; intCount <= intFlange; intCount++)
 							{
-								lstMelroVan.Items.Add("strFlangeName(" + Conversions.ToString(intCount) + ") = " + arrStepBendName[intCount]);
+								lstMelroVan.Items.Add("strFlangeName(" + Conversions.ToString(intCount) + ") = " + arrFlangeName[intCount]);
 							}
 
 							lstMelroVan.Items.Add("---------------------------");
@@ -499,9 +500,10 @@ namespace MelroVan
 
 							var strFileStep = strPar2 + strPDMName + "_Step.STEP";
 							var strFileSetup = strPar2 + strPDMName + "_Part.SLDPRT";
-							// Saves a copy named with "_Part.SLDPRT" in the export folder. The
-							// STEP name built above is not used in this method.
-							IswModel.SaveAs3(strFileSetup, 0, 0);
+							// Saves a copy named with "_Part.SLDPRT" in the export folder (option 2:
+							// copy, the open model keeps its name). The STEP name built above is not
+							// used in this method.
+							IswModel.SaveAs3(strFileSetup, 0, 2);
 							swApp.CloseDoc(strPDMName);
 							// Hasenfues carries the error state from one API call into the next:
 							// it becomes -1 after a failure and 0 after a success.
