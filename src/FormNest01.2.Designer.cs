@@ -41,9 +41,9 @@ namespace MelroVan
                         if (Operators.ConditionalCompareObjectEqual(NewLateBinding.LateIndexGet(ArrEnumName, new object[] { i }, null), "Welle", false))
                             strHolefitmax = Conversions.ToString(NewLateBinding.LateIndexGet(ArrEnumWert, new object[] { i }, null));
                         if (Operators.ConditionalCompareObjectEqual(NewLateBinding.LateIndexGet(ArrEnumName, new object[] { i }, null), "Min Wert", false))
-                            strMinWert = Strings.Replace(Conversions.ToString(NewLateBinding.LateIndexGet(ArrEnumWert, new object[] { i }, null)), ".", ",");
+                            strMinWert = Strings.Replace(Conversions.ToString(NewLateBinding.LateIndexGet(ArrEnumWert, new object[] { i }, null)), ".", System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
                         if (Operators.ConditionalCompareObjectEqual(NewLateBinding.LateIndexGet(ArrEnumName, new object[] { i }, null), "Max Wert", false))
-                            strMaxWert = Strings.Replace(Conversions.ToString(NewLateBinding.LateIndexGet(ArrEnumWert, new object[] { i }, null)), ".", ",");
+                            strMaxWert = Strings.Replace(Conversions.ToString(NewLateBinding.LateIndexGet(ArrEnumWert, new object[] { i }, null)), ".", System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
                         if (Operators.ConditionalCompareObjectEqual(NewLateBinding.LateIndexGet(ArrEnumName, new object[] { i }, null), "Anpassen der Anzeigeart", false))
                             strAnzeige_Art = Conversions.ToString(NewLateBinding.LateIndexGet(ArrEnumWert, new object[] { i }, null));
                         if (Operators.ConditionalCompareObjectEqual(NewLateBinding.LateIndexGet(ArrEnumName, new object[] { i }, null), "Klammern anzeigen", false))
@@ -309,6 +309,7 @@ namespace MelroVan
                         bolWert = true;
                     if (Operators.ConditionalCompareObjectEqual(NewLateBinding.LateIndexGet(ArrEnumWert, new object[] { i }, null), "False", false))
                         bolWert = false;
+                    bolstatus = true;
                     try
                     {
                         if (Operators.ConditionalCompareObjectNotEqual(NewLateBinding.LateIndexGet(ArrEnumWert, new object[] { i }, null), "0~0", false))
@@ -320,6 +321,7 @@ namespace MelroVan
                     {
                         ProjectData.SetProjectError(ex2);
                         Exception ex3 = ex2;
+                        bolstatus = false;
                         ProjectData.ClearProjectError();
                     }
 
@@ -356,7 +358,7 @@ namespace MelroVan
 
                 ISelectionMgr swSelMgr = (ISelectionMgr)IswModel.SelectionManager;
                 int intArrCount = -1;
-                string[] stMsg = new string[1];
+                string[] stMsg = new string[0];
                 try
                 {
                     if (!swApp.CommandInProgress)
