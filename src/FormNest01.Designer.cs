@@ -457,6 +457,7 @@ namespace MelroVan
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
+                Cursor = Cursors.Default;
                 MessageBox.Show("ErweiterteMakrosErstellen:  " + ex.Message);
                 ProjectData.ClearProjectError();
             }
