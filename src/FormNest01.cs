@@ -17,7 +17,7 @@ namespace MelroVan
 		/// </summary>
 		private void BlechStepSave(Array ArrEnumName, Array ArrEnumWert, Array ArrEnumbol)
 		{
-			bool bolBlechExist=false, bolBigBlBigExist=false, bolBig=false, Hasenfues=false;
+			bool bolBlechExist=false, bolBlBigExist=false, bolStepSave=false, bolFehler=false;
 			long lngStat=0, lngFIdx=0;
 			string PathStart=MyProject.Application.Info.DirectoryPath;
 			string PathLogFile=PathStart + @"\BlechStepSave.txt";
@@ -254,7 +254,7 @@ namespace MelroVan
 
 									if (Operators.CompareString(swFeatureTypeName, "EdgeFlange", false) == 0)
 									{
-										bolBigBlBigExist = true;
+										bolBlBigExist = true;
 									}
 								}
 
@@ -272,7 +272,7 @@ namespace MelroVan
 							}
 
 							lstMelroVan.Items.Add("bolBlechExist =  " + Conversions.ToString(bolBlechExist));
-							lstMelroVan.Items.Add("bolBlBigExist =  " + Conversions.ToString(bolBigBlBigExist));
+							lstMelroVan.Items.Add("bolBlBigExist =  " + Conversions.ToString(bolBlBigExist));
 							lstMelroVan.Items.Add("EditFreeze2:  " + Conversions.ToString(FtMgr.EditFreeze2(4, "", true, false)) + " (0-MoveToTop)");
 
 							var swMath = (SolidWorks.Interop.sldworks.MathUtility)swApp.GetMathUtility();
@@ -436,7 +436,7 @@ namespace MelroVan
 							}
 
 							// Hole wizard features are evaluated first, then fillets, then
-							// chamfers. bolBig becomes true if any single check returns true, and
+							// chamfers. bolStepSave becomes true if any single check returns true, and
 							// it is never reset.
 							for (intCount = 0; intCount <= intHoleWzdFeat; intCount++)
 							{
@@ -444,7 +444,7 @@ namespace MelroVan
 								bolRueck = BolFeatHoleWzd(arrHoleWzdFeat[intCount], swWzrdHoleFeatData, Blechdicke, WizardHoleFeatureDatainLogFile);
 								if (bolRueck)
 								{
-									bolBig = true;
+									bolStepSave = true;
 								}
 
 								lstMelroVan.Items.Add("HoleWizard: " + arrHoleWzdFeat[intCount].Name + "  bolReturn: " + Conversions.ToString(bolRueck));
@@ -459,7 +459,7 @@ namespace MelroVan
 									bolRueck = BolFeatChamferFillet(arrChamFillFeat[intCount], dblYZX, arrStepBendName, intFlange, Blechdicke, true, null);
 									if (bolRueck)
 									{
-										bolBig = true;
+										bolStepSave = true;
 									}
 
 									lstMelroVan.Items.Add("Fillet/Chamfer:: " + arrChamFillFeat[intCount].Name + "  bolReturn: " + Conversions.ToString(bolRueck));
@@ -475,7 +475,7 @@ namespace MelroVan
 									bolRueck = BolFeatChamferFillet(arrChamFillFeat[intCount], dblYZX, arrStepBendName, intFlange, Blechdicke, true, null);
 									if (bolRueck)
 									{
-										bolBig = true;
+										bolStepSave = true;
 									}
 
 									lstMelroVan.Items.Add("Fillet/Chamfer:: " + arrChamFillFeat[intCount].Name + "  bolReturn: " + Conversions.ToString(bolRueck));
@@ -486,7 +486,7 @@ namespace MelroVan
 
 							lstMelroVan.Items.Add("---");
 							lstMelroVan.SelectedIndex = checked(lstMelroVan.Items.Count - 1);
-							lstMelroVan.Items.Add("bolStepSave= " + Conversions.ToString(bolBig));
+							lstMelroVan.Items.Add("bolStepSave= " + Conversions.ToString(bolStepSave));
 							lstMelroVan.Items.Add("---");
 							lstMelroVan.SelectedIndex = checked(lstMelroVan.Items.Count - 1);
 							// Only the last dot-separated part is dropped, so "a.b.SLDPRT" becomes
@@ -505,38 +505,38 @@ namespace MelroVan
 							// used in this method.
 							IswModel.SaveAs3(strFileSetup, 0, 2);
 							swApp.CloseDoc(strPDMName);
-							// Hasenfues carries the error state from one API call into the next:
+							// bolFehler carries the error state from one API call into the next:
 							// it becomes -1 after a failure and 0 after a success.
-							int intErrors = Hasenfues ? -1 : 0;
+							int intErrors = bolFehler ? -1 : 0;
 							IswModel = (SolidWorks.Interop.sldworks.IModelDoc2)swApp.ActivateDoc2(strPDMName, false, ref intErrors);
-							Hasenfues = intErrors != 0;
+							bolFehler = intErrors != 0;
 							int intWarnings;
 
 							// If the document cannot be activated by its name, it is opened again
 							// from its original path, with type 1, which is a part.
 							if (IswModel is null)
 							{
-								intErrors = Hasenfues ? -1 : 0;
+								intErrors = bolFehler ? -1 : 0;
 								intWarnings = checked((int)lngStat);
 								IswModel = swApp.OpenDoc6(strPDMPath, 1, 1, "", ref intErrors, ref intWarnings);
 								lngStat = intWarnings;
-								Hasenfues = intErrors != 0;
+								bolFehler = intErrors != 0;
 							}
 
 							// Only the exact value "True" opens the saved copy. It is activated if
 							// it is already loaded, and opened from disk otherwise.
 							if (Operators.CompareString(strPar5, "True", false) == 0)
 							{
-								intErrors = Hasenfues ? -1 : 0;
+								intErrors = bolFehler ? -1 : 0;
 								IswModel = (SolidWorks.Interop.sldworks.IModelDoc2)swApp.ActivateDoc2(strFileSetup, false, ref intErrors);
-								Hasenfues = intErrors != 0;
+								bolFehler = intErrors != 0;
 								if (IswModel is null)
 								{
-									intErrors = Hasenfues ? -1 : 0;
+									intErrors = bolFehler ? -1 : 0;
 									intWarnings = checked((int)lngStat);
 									IswModel = swApp.OpenDoc6(strFileSetup, 1, 1, "", ref intErrors, ref intWarnings);
 									lngStat = intWarnings;
-									Hasenfues = intErrors != 0;
+									bolFehler = intErrors != 0;
 								}
 							}
 
