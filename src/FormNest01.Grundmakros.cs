@@ -40,18 +40,17 @@ namespace MelroVan
                     BefehlInsert(MakroKetteNamePub, "Anmerkungen bearbeiten", NameX, Wert, Typ);
                 }
                 {
-                    var withBlock = NameX;
                     {
                         int l = 1;
                         do
                         {
-                            withBlock.SetValue(Strings.Replace(Conversions.ToString(withBlock.GetValue(l)), "Ungebundene", "False"), l);
+                            NameX.SetValue(Strings.Replace(Conversions.ToString(NameX.GetValue(l)), "Ungebundene", "False"), l);
                             l = checked(l + 1);
                         }
                         while (l <= 19);
                     }
-                    withBlock.SetValue(Strings.Replace(Conversions.ToString(withBlock.GetValue(13)), "False", "True"), 13);
-                    withBlock.SetValue(Strings.Replace(Conversions.ToString(withBlock.GetValue(15)), "False", "True"), 15);
+                    NameX.SetValue(Strings.Replace(Conversions.ToString(NameX.GetValue(13)), "False", "True"), 13);
+                    NameX.SetValue(Strings.Replace(Conversions.ToString(NameX.GetValue(15)), "False", "True"), 15);
                     MakroKetteSave(0L, "Anmerkungen löschen - Mittelkreuze und Mittellinie - Alle", "No", "No", "Yes", "Ansicht", "0");
                     BefehlInsert(MakroKetteNamePub, "Anmerkungen bearbeiten", NameX, Wert, Typ);
                 }
@@ -73,9 +72,8 @@ namespace MelroVan
                     MakroKetteSave(0L, "Bemassung Genauigkeit - 2-4-3-6", "No", "No", "Yes", "Selected", "0");
                     BefehlInsert(MakroKetteNamePub, "Bemassung Genauigkeit", NameX, Wert, Typ);
                     {
-                        var withBlock1 = NameX;
-                        withBlock1.SetValue("Primary÷0÷ .", 1);
-                        withBlock1.SetValue("Dual÷2÷ .", 2);
+                        NameX.SetValue("Primary÷0÷ .", 1);
+                        NameX.SetValue("Dual÷2÷ .", 2);
                         MakroKetteSave(0L, "Bemassung Genauigkeit - 0-2-3-6", "No", "No", "Yes", "Selected", "0");
                         BefehlInsert(MakroKetteNamePub, "Bemassung Genauigkeit", NameX, Wert, Typ);
                     }
@@ -120,16 +118,14 @@ namespace MelroVan
                     MakroKetteSave(0L, "Bemassung Toleranz - Keine", "No", "No", "Yes", "Selected", "0");
                     BefehlInsert(MakroKetteNamePub, "Bemassung Toleranz", NameX, Wert, Typ);
                     {
-                        var withBlock2 = NameX;
-                        withBlock2.SetValue("Toleranz Typ÷4÷ .", 0);
+                        NameX.SetValue("Toleranz Typ÷4÷ .", 0);
                         MakroKetteSave(0L, "Bemassung Toleranz ±1", "No", "No", "Yes", "Selected", "0");
                         BefehlInsert(MakroKetteNamePub, "Bemassung Toleranz", NameX, Wert, Typ);
                     }
                     {
-                        var withBlock3 = NameX;
-                        withBlock3.SetValue("Toleranz Typ÷2÷ .", 0);
-                        withBlock3.SetValue("Min Wert÷0.5÷ .", 3);
-                        withBlock3.SetValue("Max Wert÷0.8÷ .", 4);
+                        NameX.SetValue("Toleranz Typ÷2÷ .", 0);
+                        NameX.SetValue("Min Wert÷0.5÷ .", 3);
+                        NameX.SetValue("Max Wert÷0.8÷ .", 4);
                         MakroKetteSave(0L, "Bemassung Toleranz -0.5 +0.8", "No", "No", "Yes", "Selected", "0");
                         BefehlInsert(MakroKetteNamePub, "Bemassung Toleranz", NameX, Wert, Typ);
                     }
@@ -137,9 +133,8 @@ namespace MelroVan
                     Wert = FunArrEnumWert("Bemassung Toleranz", 0, "ArrEnumWert");
                     Typ = FunArrEnumWert("Bemassung Toleranz", 0, "ArrTyp");
                     {
-                        var withBlock4 = NameX;
-                        withBlock4.SetValue("Toleranz Typ÷7÷ .", 0);
-                        withBlock4.SetValue("Bohrung÷H7÷ .", 1);
+                        NameX.SetValue("Toleranz Typ÷7÷ .", 0);
+                        NameX.SetValue("Bohrung÷H7÷ .", 1);
                         MakroKetteSave(0L, "Bemassung Toleranz Bohrung H7", "No", "No", "Yes", "Selected", "0");
                         BefehlInsert(MakroKetteNamePub, "Bemassung Toleranz", NameX, Wert, Typ);
                     }
@@ -147,9 +142,8 @@ namespace MelroVan
                     Wert = FunArrEnumWert("Bemassung Toleranz", 0, "ArrEnumWert");
                     Typ = FunArrEnumWert("Bemassung Toleranz", 0, "ArrTyp");
                     {
-                        var withBlock5 = NameX;
-                        withBlock5.SetValue("Toleranz Typ÷7÷ .", 0);
-                        withBlock5.SetValue("Welle÷h7÷ .", 2);
+                        NameX.SetValue("Toleranz Typ÷7÷ .", 0);
+                        NameX.SetValue("Welle÷h7÷ .", 2);
                         MakroKetteSave(0L, "Bemassung Toleranz Welle h7", "No", "No", "Yes", "Selected", "0");
                         BefehlInsert(MakroKetteNamePub, "Bemassung Toleranz", NameX, Wert, Typ);
                     }
@@ -182,16 +176,14 @@ namespace MelroVan
                     MakroKetteSave(0L, "Anzeigestatus - Normal", "No", "Yes", "No", "Dokument", "0");
                     BefehlInsert(MakroKetteNamePub, "Dokument Anzeigestatus Normteile", NameX, Wert, Typ);
                     {
-                        var withBlock6 = NameX;
-                        withBlock6.SetValue("Anzeigestatus Aktiv÷2÷ .", 6);
-                        withBlock6.SetValue("Anzeigestatus Teile÷AnzSt2÷ .", 7);
+                        NameX.SetValue("Anzeigestatus Aktiv÷2÷ .", 6);
+                        NameX.SetValue("Anzeigestatus Teile÷AnzSt2÷ .", 7);
                         MakroKetteSave(0L, "Anzeigestatus - ohne Normteile Muster", "No", "Yes", "No", "Dokument", "0");
                         BefehlInsert(MakroKetteNamePub, "Dokument Anzeigestatus Normteile", NameX, Wert, Typ);
                     }
                     {
-                        var withBlock7 = NameX;
-                        withBlock7.SetValue("Anzeigestatus Aktiv÷3÷ .", 6);
-                        withBlock7.SetValue("Anzeigestatus Teile÷AnzSt3÷ .", 7);
+                        NameX.SetValue("Anzeigestatus Aktiv÷3÷ .", 6);
+                        NameX.SetValue("Anzeigestatus Teile÷AnzSt3÷ .", 7);
                         MakroKetteSave(0L, "Anzeigestatus - ohne Normteile", "No", "Yes", "No", "Dokument", "0");
                         BefehlInsert(MakroKetteNamePub, "Dokument Anzeigestatus Normteile", NameX, Wert, Typ);
                     }
@@ -223,34 +215,30 @@ namespace MelroVan
                     Wert = FunArrEnumWert("Dokument Blatt einstellen", 0, "ArrEnumWert");
                     Typ = FunArrEnumWert("Dokument Blatt einstellen", 0, "ArrTyp");
                     {
-                        var withBlock8 = NameX;
-                        withBlock8.SetValue("Blatt Grosse÷0÷ .", 1);
-                        withBlock8.SetValue("Vorlage Grosse÷0÷ .", 2);
-                        withBlock8.SetValue("Blatt Vorlage÷" + SetTingsText(setTing.VorlageA0) + "÷ .", 3);
+                        NameX.SetValue("Blatt Grosse÷0÷ .", 1);
+                        NameX.SetValue("Vorlage Grosse÷0÷ .", 2);
+                        NameX.SetValue("Blatt Vorlage÷" + SetTingsText(setTing.VorlageA0) + "÷ .", 3);
                         MakroKetteSave(0L, "A0", "No", "No", "Yes", "Blatt", "0");
                         BefehlInsert(MakroKetteNamePub, "Dokument Blatt einstellen", NameX, Wert, Typ);
                     }
                     {
-                        var withBlock9 = NameX;
-                        withBlock9.SetValue("Blatt Grosse÷1÷ .", 1);
-                        withBlock9.SetValue("Vorlage Grosse÷1÷ .", 2);
-                        withBlock9.SetValue("Blatt Vorlage÷" + SetTingsText(setTing.VorlageA1) + "÷ .", 3);
+                        NameX.SetValue("Blatt Grosse÷1÷ .", 1);
+                        NameX.SetValue("Vorlage Grosse÷1÷ .", 2);
+                        NameX.SetValue("Blatt Vorlage÷" + SetTingsText(setTing.VorlageA1) + "÷ .", 3);
                         MakroKetteSave(0L, "A1", "No", "No", "Yes", "Blatt", "0");
                         BefehlInsert(MakroKetteNamePub, "Dokument Blatt einstellen", NameX, Wert, Typ);
                     }
                     {
-                        var withBlock10 = NameX;
-                        withBlock10.SetValue("Blatt Grosse÷2÷ .", 1);
-                        withBlock10.SetValue("Vorlage Grosse÷2÷ .", 2);
-                        withBlock10.SetValue("Blatt Vorlage÷" + SetTingsText(setTing.VorlageA2) + "÷ .", 3);
+                        NameX.SetValue("Blatt Grosse÷2÷ .", 1);
+                        NameX.SetValue("Vorlage Grosse÷2÷ .", 2);
+                        NameX.SetValue("Blatt Vorlage÷" + SetTingsText(setTing.VorlageA2) + "÷ .", 3);
                         MakroKetteSave(0L, "A2", "No", "No", "Yes", "Blatt", "0");
                         BefehlInsert(MakroKetteNamePub, "Dokument Blatt einstellen", NameX, Wert, Typ);
                     }
                     {
-                        var withBlock11 = NameX;
-                        withBlock11.SetValue("Blatt Grosse÷3÷ .", 1);
-                        withBlock11.SetValue("Vorlage Grosse÷3÷ .", 2);
-                        withBlock11.SetValue("Blatt Vorlage÷" + SetTingsText(setTing.VorlageA3) + "÷ .", 3);
+                        NameX.SetValue("Blatt Grosse÷3÷ .", 1);
+                        NameX.SetValue("Vorlage Grosse÷3÷ .", 2);
+                        NameX.SetValue("Blatt Vorlage÷" + SetTingsText(setTing.VorlageA3) + "÷ .", 3);
                         MakroKetteSave(0L, "A3", "No", "No", "Yes", "Blatt", "0");
                         BefehlInsert(MakroKetteNamePub, "Dokument Blatt einstellen", NameX, Wert, Typ);
                     }
@@ -258,10 +246,9 @@ namespace MelroVan
                     Wert = FunArrEnumWert("Dokument Blatt einstellen", 0, "ArrEnumWert");
                     Typ = FunArrEnumWert("Dokument Blatt einstellen", 0, "ArrTyp");
                     {
-                        var withBlock12 = NameX;
-                        withBlock12.SetValue("Blatt Grosse÷4÷ .", 1);
-                        withBlock12.SetValue("Vorlage Grosse÷4÷ .", 2);
-                        withBlock12.SetValue("Blatt Vorlage÷" + SetTingsText(setTing.VorlageA4_H) + "÷ .", 3);
+                        NameX.SetValue("Blatt Grosse÷4÷ .", 1);
+                        NameX.SetValue("Vorlage Grosse÷4÷ .", 2);
+                        NameX.SetValue("Blatt Vorlage÷" + SetTingsText(setTing.VorlageA4_H) + "÷ .", 3);
                         MakroKetteSave(0L, "A4_Horizontal", "No", "No", "Yes", "Blatt", "0");
                         BefehlInsert(MakroKetteNamePub, "Dokument Blatt einstellen", NameX, Wert, Typ);
                     }
@@ -269,10 +256,9 @@ namespace MelroVan
                     Wert = FunArrEnumWert("Dokument Blatt einstellen", 0, "ArrEnumWert");
                     Typ = FunArrEnumWert("Dokument Blatt einstellen", 0, "ArrTyp");
                     {
-                        var withBlock13 = NameX;
-                        withBlock13.SetValue("Blatt Grosse÷5÷ .", 1);
-                        withBlock13.SetValue("Vorlage Grosse÷5÷ .", 2);
-                        withBlock13.SetValue("Blatt Vorlage÷" + SetTingsText(setTing.VorlageA4_V) + "÷ .", 3);
+                        NameX.SetValue("Blatt Grosse÷5÷ .", 1);
+                        NameX.SetValue("Vorlage Grosse÷5÷ .", 2);
+                        NameX.SetValue("Blatt Vorlage÷" + SetTingsText(setTing.VorlageA4_V) + "÷ .", 3);
                         MakroKetteSave(0L, "A4_Vertikal", "No", "No", "Yes", "Blatt", "0");
                         BefehlInsert(MakroKetteNamePub, "Dokument Blatt einstellen", NameX, Wert, Typ);
                     }
@@ -280,12 +266,11 @@ namespace MelroVan
                     Wert = FunArrEnumWert("Dokument Blatt einstellen", 0, "ArrEnumWert");
                     Typ = FunArrEnumWert("Dokument Blatt einstellen", 0, "ArrTyp");
                     {
-                        var withBlock14 = NameX;
-                        withBlock14.SetValue("Blatt Grosse÷100÷ .", 1);
-                        withBlock14.SetValue("Vorlage Grosse÷100÷ .", 2);
-                        withBlock14.SetValue("Blatt Vorlage÷0~0÷ .", 3);
-                        withBlock14.SetValue("Blattmaßstab anpassen÷Vergr÷ .", 4);
-                        withBlock14.SetValue("Ansichtmaßstab anpassen÷False÷ .", 5);
+                        NameX.SetValue("Blatt Grosse÷100÷ .", 1);
+                        NameX.SetValue("Vorlage Grosse÷100÷ .", 2);
+                        NameX.SetValue("Blatt Vorlage÷0~0÷ .", 3);
+                        NameX.SetValue("Blattmaßstab anpassen÷Vergr÷ .", 4);
+                        NameX.SetValue("Ansichtmaßstab anpassen÷False÷ .", 5);
                         MakroKetteSave(0L, "Blattmaßstab  vergrößern", "No", "No", "Yes", "Blatt", "0");
                         BefehlInsert(MakroKetteNamePub, "Dokument Blatt einstellen", NameX, Wert, Typ);
                     }
@@ -293,12 +278,11 @@ namespace MelroVan
                     Wert = FunArrEnumWert("Dokument Blatt einstellen", 0, "ArrEnumWert");
                     Typ = FunArrEnumWert("Dokument Blatt einstellen", 0, "ArrTyp");
                     {
-                        var withBlock15 = NameX;
-                        withBlock15.SetValue("Blatt Grosse÷100÷ .", 1);
-                        withBlock15.SetValue("Vorlage Grosse÷100÷ .", 2);
-                        withBlock15.SetValue("Blatt Vorlage÷0~0÷ .", 3);
-                        withBlock15.SetValue("Blattmaßstab anpassen÷Verkl÷ .", 4);
-                        withBlock15.SetValue("Ansichtmaßstab anpassen÷False÷ .", 5);
+                        NameX.SetValue("Blatt Grosse÷100÷ .", 1);
+                        NameX.SetValue("Vorlage Grosse÷100÷ .", 2);
+                        NameX.SetValue("Blatt Vorlage÷0~0÷ .", 3);
+                        NameX.SetValue("Blattmaßstab anpassen÷Verkl÷ .", 4);
+                        NameX.SetValue("Ansichtmaßstab anpassen÷False÷ .", 5);
                         MakroKetteSave(0L, "Blattmaßstab  verkleinern", "No", "No", "Yes", "Blatt", "0");
                         BefehlInsert(MakroKetteNamePub, "Dokument Blatt einstellen", NameX, Wert, Typ);
                     }
@@ -326,19 +310,18 @@ namespace MelroVan
                     Wert = FunArrEnumWert("Dokument Eigenschaften", 0, "ArrEnumWert");
                     Typ = FunArrEnumWert("Dokument Eigenschaften", 0, "ArrTyp");
                     {
-                        var withBlock16 = NameX;
-                        withBlock16.SetValue("Eigenschaften Name÷Benennung÷ .", 6);
-                        withBlock16.SetValue("Text1÷   Platte t= ÷ .", 8);
-                        withBlock16.SetValue("Wert1÷Dicke÷ .", 9);
-                        withBlock16.SetValue("Text2÷0~0÷ .", 10);
-                        withBlock16.SetValue("Text3÷0~0÷ .", 12);
-                        withBlock16.SetValue("Wert3÷0~0÷ .", 13);
+                        NameX.SetValue("Eigenschaften Name÷Benennung÷ .", 6);
+                        NameX.SetValue("Text1÷   Platte t= ÷ .", 8);
+                        NameX.SetValue("Wert1÷Dicke÷ .", 9);
+                        NameX.SetValue("Text2÷0~0÷ .", 10);
+                        NameX.SetValue("Text3÷0~0÷ .", 12);
+                        NameX.SetValue("Wert3÷0~0÷ .", 13);
                         MakroKetteSave(0L, "Eig: Blechdicke (nur Blechteile)", "Yes", "No", "No", "Dokument", "0");
                         BefehlInsert(MakroKetteNamePub, "Dokument Eigenschaften", NameX, Wert, Typ);
-                        withBlock16.SetValue("Eigenschaften Name÷Designation÷ .", 6);
-                        withBlock16.SetValue("DataTyp÷30÷ .", 7);
-                        withBlock16.SetValue("Text1÷   Plate t= ÷ .", 8);
-                        withBlock16.SetValue("Wert1÷Dicke÷ .", 9);
+                        NameX.SetValue("Eigenschaften Name÷Designation÷ .", 6);
+                        NameX.SetValue("DataTyp÷30÷ .", 7);
+                        NameX.SetValue("Text1÷   Plate t= ÷ .", 8);
+                        NameX.SetValue("Wert1÷Dicke÷ .", 9);
                         BefehlInsert(MakroKetteNamePub, "Dokument Eigenschaften", NameX, Wert, Typ);
                     }
                 }
@@ -348,20 +331,18 @@ namespace MelroVan
                     Typ = FunArrEnumWert("Dokument Eigenschaften", 0, "ArrTyp");
                     MakroKetteSave(0L, "Eig: Werkstoff", "Yes", "No", "No", "Dokument", "0");
                     {
-                        var withBlock17 = NameX;
-                        withBlock17.SetValue("Eigenschaften Name÷Werkstoff÷ .", 6);
-                        withBlock17.SetValue("DataTyp÷30÷ .", 7);
-                        withBlock17.SetValue("Text1÷0~0÷ .", 8);
-                        withBlock17.SetValue("Wert1÷SW-Material@÷ .", 9);
+                        NameX.SetValue("Eigenschaften Name÷Werkstoff÷ .", 6);
+                        NameX.SetValue("DataTyp÷30÷ .", 7);
+                        NameX.SetValue("Text1÷0~0÷ .", 8);
+                        NameX.SetValue("Wert1÷SW-Material@÷ .", 9);
                         BefehlInsert(MakroKetteNamePub, "Dokument Eigenschaften", NameX, Wert, Typ);
                     }
                     MakroKetteSave(0L, "Eig: Werkstoff= -ND-", "Yes", "No", "No", "Dokument", "0");
                     {
-                        var withBlock18 = NameX;
-                        withBlock18.SetValue("Eigenschaften Name÷Werkstoff÷ .", 6);
-                        withBlock18.SetValue("DataTyp÷30÷ .", 7);
-                        withBlock18.SetValue("Text1÷-ND-÷ .", 8);
-                        withBlock18.SetValue("Wert1÷0~0÷ .", 9);
+                        NameX.SetValue("Eigenschaften Name÷Werkstoff÷ .", 6);
+                        NameX.SetValue("DataTyp÷30÷ .", 7);
+                        NameX.SetValue("Text1÷-ND-÷ .", 8);
+                        NameX.SetValue("Wert1÷0~0÷ .", 9);
                         BefehlInsert(MakroKetteNamePub, "Dokument Eigenschaften", NameX, Wert, Typ);
                     }
                 }
