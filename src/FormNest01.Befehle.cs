@@ -134,8 +134,8 @@ namespace MelroVan
                             if (IswDrawing.ActivateView(ArrViews[i2].GetName2()))
                             {
                                 IView CurView = (IView)IswDrawing.ActiveDrawingView;
-                                object oDispDim = RuntimeHelpers.GetObjectValue(CurView.GetDisplayDimensions());
-                                if (!Information.IsNothing(RuntimeHelpers.GetObjectValue(oDispDim)))
+                                object oDispDim = CurView.GetDisplayDimensions();
+                                if (!Information.IsNothing(oDispDim))
                                 {
                                     int num4 = Information.UBound((Array)oDispDim);
                                     for (j = 0; j <= num4; ++j)
@@ -381,7 +381,7 @@ namespace MelroVan
                                 IModelDoc2 CurModelDoc = (IModelDoc2)CurView.ReferencedDocument;
                                 string strCurConfigModel = "-x-";
                                 string strModelTitle = "-x-";
-                                if (!Information.IsNothing(RuntimeHelpers.GetObjectValue(CurModelDoc)))
+                                if (!Information.IsNothing(CurModelDoc))
                                 {
                                     Configuration CurConfigModel = (Configuration)CurModelDoc.GetActiveConfiguration();
                                     strCurConfigModel = CurConfigModel.Name + " (saved)";
