@@ -204,10 +204,9 @@ namespace MelroVan
                 catch (Exception ex)
                 {
                     ProjectData.SetProjectError(ex);
-                    Exception exception = ex;
                     if (swApp.CommandInProgress)
                         swApp.CommandInProgress = false;
-                    lstMelroVan.Items.Add("BemassungToleranz: ::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::  " + exception.Message);
+                    lstMelroVan.Items.Add("BemassungToleranz: ::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::  " + ex.Message);
                     ProjectData.ClearProjectError();
                 }
             }
@@ -256,8 +255,7 @@ namespace MelroVan
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception exception = ex;
-                MessageBox.Show("AnzeigestatusNormteile \r\n" + exception.Message);
+                MessageBox.Show("AnzeigestatusNormteile \r\n" + ex.Message);
                 ProjectData.ClearProjectError();
             }
         }
@@ -286,8 +284,7 @@ namespace MelroVan
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception exception = ex;
-                lstMelroVan.Items.Add("DisplayAllTypes: ::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::  " + exception.Message);
+                lstMelroVan.Items.Add("DisplayAllTypes: ::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::  " + ex.Message);
                 ProjectData.ClearProjectError();
             }
         }
@@ -317,10 +314,9 @@ namespace MelroVan
                             bolstatus = IswModel.SetUserPreferenceToggle((int)lngToggle, bolWert);
                         }
                     }
-                    catch (Exception ex2)
+                    catch (Exception ex)
                     {
-                        ProjectData.SetProjectError(ex2);
-                        Exception ex3 = ex2;
+                        ProjectData.SetProjectError(ex);
                         bolstatus = false;
                         ProjectData.ClearProjectError();
                     }
@@ -331,11 +327,10 @@ namespace MelroVan
 
                 IswModel.EditRebuild3();
             }
-            catch (Exception ex4)
+            catch (Exception ex)
             {
-                ProjectData.SetProjectError(ex4);
-                Exception exception = ex4;
-                MessageBox.Show("SetDisplay:  " + exception.Message);
+                ProjectData.SetProjectError(ex);
+                MessageBox.Show("SetDisplay:  " + ex.Message);
                 ProjectData.ClearProjectError();
             }
         }
@@ -409,10 +404,9 @@ namespace MelroVan
                 catch (Exception ex)
                 {
                     ProjectData.SetProjectError(ex);
-                    Exception exception = ex;
                     if (swApp.CommandInProgress)
                         swApp.CommandInProgress = false;
-                    lstMelroVan.Items.Add("ZeichnungStruktur: ::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::  " + exception.Message);
+                    lstMelroVan.Items.Add("ZeichnungStruktur: ::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::  " + ex.Message);
                     ProjectData.ClearProjectError();
                 }
             }
